@@ -15,25 +15,25 @@ namespace NuGet.PackageManagement;
 
 public class NuGetPackageManagerWrapper : INuGetPackageManager
 {
-    private readonly NuGetPackageManager NuGetPackageManager;
+    private readonly NuGetPackageManager nuGetPackageManager;
 
     public NuGetPackageManagerWrapper(ISourceRepositoryProvider sourceRepositoryProvider,
         ISettings settings, string packagesFolderPath)
     {
-        NuGetPackageManager = new NuGetPackageManager(sourceRepositoryProvider, settings, packagesFolderPath);
+        nuGetPackageManager = new NuGetPackageManager(sourceRepositoryProvider, settings, packagesFolderPath);
     }
 
     public FolderNuGetProject PackagesFolderNuGetProject
     {
-        get => NuGetPackageManager.PackagesFolderNuGetProject;
-        set => NuGetPackageManager.PackagesFolderNuGetProject = value;
+        get => nuGetPackageManager.PackagesFolderNuGetProject;
+        set => nuGetPackageManager.PackagesFolderNuGetProject = value;
     }
 
     public Task InstallPackageAsync(NuGetProject nuGetProject,
         PackageIdentity packageIdentity, ResolutionContext resolutionContext,
         INuGetProjectContext nuGetProjectContext, SourceRepository primarySourceRepository,
         IEnumerable<SourceRepository> secondarySources, CancellationToken token)
-        => NuGetPackageManager.InstallPackageAsync(nuGetProject, packageIdentity, resolutionContext,
+        => nuGetPackageManager.InstallPackageAsync(nuGetProject, packageIdentity, resolutionContext,
             nuGetProjectContext, primarySourceRepository, secondarySources, token);
 
     public async Task VerifyPackageAsync(PackageIdentity packageIdentity,
